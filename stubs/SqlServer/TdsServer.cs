@@ -193,12 +193,14 @@ namespace SqlServer
             string name = nameLength == 0xFFFF ? "#" + r.ReadUInt16() : Encoding.Unicode.GetString(r.ReadBytes(nameLength * 2));
             r.ReadUInt16();
             var arguments = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            var sent = new List<string>();
             var outputs = new List<string>();
             while (r.BaseStream.Position < message.Length && message[r.BaseStream.Position] != 0xFF && message[r.BaseStream.Position] != 0x80)
             {
                 string parameter = Encoding.Unicode.GetString(r.ReadBytes(r.ReadByte() * 2));
                 byte status = r.ReadByte();
                 object value = ReadValue(r);
+                sent.Add(parameter);
                 if ((status & 0x01) != 0) outputs.Add(parameter);
                 if ((status & 0x02) == 0) arguments[parameter] = value;
             }
@@ -231,7 +233,7 @@ namespace SqlServer
                 foreach (Parameter p in procedure.Parameters.Where(p => outputs.Contains(p.Name, StringComparer.OrdinalIgnoreCase)))
                 {
                     w.Write((byte)0xAC);
-                    w.Write((ushort)outputs.FindIndex(o => string.Equals(o, p.Name, StringComparison.OrdinalIgnoreCase)));
+                    w.Write((ushort)sent.FindIndex(o => string.Equals(o, p.Name, StringComparison.OrdinalIgnoreCase)));
                     w.Write(BVarChar(p.Name));
                     w.Write((byte)0x01);
                     w.Write(0);
