@@ -92,3 +92,262 @@ BEGIN
     UPDATE City SET CityName = @CityName, StateID = @StateID, CountryID = @CountryID, CityActive = @CityActive WHERE CityID = @CityID;
 END
 GO
+
+-- The masters: actions, reasons, bills, org structure, parties, units, assets
+CREATE PROCEDURE getAction @Id INT AS
+BEGIN
+    SELECT Id, ActionTaken, IsActive FROM ActionMaster WHERE @Id = 0 OR Id = @Id ORDER BY ActionTaken;
+END
+GO
+CREATE PROCEDURE insertUpdateAction @Id INT, @ActionTaken NVARCHAR(200), @IsActive BIT AS
+BEGIN
+    INSERT INTO ActionMaster (ActionTaken, IsActive) SELECT @ActionTaken, @IsActive WHERE @Id = 0;
+    UPDATE ActionMaster SET ActionTaken = @ActionTaken, IsActive = @IsActive WHERE Id = @Id;
+END
+GO
+CREATE PROCEDURE getReason @Id INT AS
+BEGIN
+    SELECT Id, reason, is_active FROM Reason WHERE @Id = 0 OR Id = @Id ORDER BY reason;
+END
+GO
+CREATE PROCEDURE insertUpdateReason @Id INT, @reason NVARCHAR(200), @is_active BIT AS
+BEGIN
+    INSERT INTO Reason (reason, is_active) SELECT @reason, @is_active WHERE @Id = 0;
+    UPDATE Reason SET reason = @reason, is_active = @is_active WHERE Id = @Id;
+END
+GO
+CREATE PROCEDURE getBillType @BillTypeId INT AS
+BEGIN
+    SELECT BillTypeId, BillType, IsActive FROM BillType WHERE @BillTypeId = 0 OR BillTypeId = @BillTypeId ORDER BY BillType;
+END
+GO
+CREATE PROCEDURE getBillTypeNew @bill_type_id INT AS
+BEGIN
+    SELECT BillTypeId, BillType FROM BillType WHERE IsActive = 1 AND (@bill_type_id = 0 OR BillTypeId = @bill_type_id) ORDER BY BillType;
+END
+GO
+CREATE PROCEDURE insertUpdateBillType @BillTypeId INT, @BillType NVARCHAR(100), @IsActive BIT AS
+BEGIN
+    INSERT INTO BillType (BillType, IsActive) SELECT @BillType, @IsActive WHERE @BillTypeId = 0;
+    UPDATE BillType SET BillType = @BillType, IsActive = @IsActive WHERE BillTypeId = @BillTypeId;
+END
+GO
+CREATE PROCEDURE getBillUnit @bill_unit_id INT AS
+BEGIN
+    SELECT b.bill_unit_id, b.bill_unit, b.department_id, d.DepartmentName, b.description, b.created_by, b.is_active FROM BillUnit b JOIN Department d ON d.DepartmentID = b.department_id WHERE @bill_unit_id = 0 OR b.bill_unit_id = @bill_unit_id ORDER BY b.bill_unit;
+END
+GO
+CREATE PROCEDURE getDepartmentByBillUnit @bill_unit_id INT AS
+BEGIN
+    SELECT d.DepartmentID, d.DepartmentName FROM BillUnit b JOIN Department d ON d.DepartmentID = b.department_id WHERE b.bill_unit_id = @bill_unit_id;
+END
+GO
+CREATE PROCEDURE insertUpdateBillUnit @bill_unit_id INT, @bill_unit NVARCHAR(100), @department_id INT, @description NVARCHAR(500), @created_by INT, @is_active BIT AS
+BEGIN
+    INSERT INTO BillUnit (bill_unit, department_id, description, created_by, is_active) SELECT @bill_unit, @department_id, @description, @created_by, @is_active WHERE @bill_unit_id = 0;
+    UPDATE BillUnit SET bill_unit = @bill_unit, department_id = @department_id, description = @description, is_active = @is_active WHERE bill_unit_id = @bill_unit_id;
+END
+GO
+CREATE PROCEDURE getCategory @category_id INT AS
+BEGIN
+    SELECT category_id, category_name, category_image_path, category_image_file_name, created_by, is_active FROM Category WHERE @category_id = 0 OR category_id = @category_id ORDER BY category_name;
+END
+GO
+CREATE PROCEDURE getCategoryForDashboard @lang NVARCHAR(10) AS
+BEGIN
+    SELECT category_id, category_name, category_image_path, category_image_file_name FROM Category WHERE is_active = 1 ORDER BY category_name;
+END
+GO
+CREATE PROCEDURE insertUpdateCategoryMaster @category_id INT, @category_name NVARCHAR(100), @category_image_path NVARCHAR(500), @category_image_file_name NVARCHAR(200), @created_by INT, @is_active BIT AS
+BEGIN
+    INSERT INTO Category (category_name, category_image_path, category_image_file_name, created_by, is_active) SELECT @category_name, @category_image_path, @category_image_file_name, @created_by, @is_active WHERE @category_id = 0;
+    UPDATE Category SET category_name = @category_name, category_image_path = @category_image_path, category_image_file_name = @category_image_file_name, is_active = @is_active WHERE category_id = @category_id;
+END
+GO
+CREATE PROCEDURE getCompany @company_id INT AS
+BEGIN
+    SELECT company_id, company_name, mobile_no, email_id, gst_number, logo_path, logo_file_name, address, is_active, created_by FROM Company WHERE @company_id = 0 OR company_id = @company_id ORDER BY company_name;
+END
+GO
+CREATE PROCEDURE insertUpdateCompanyMaster @company_id INT, @company_name NVARCHAR(200), @mobile_no NVARCHAR(20), @email_id NVARCHAR(100), @gst_number NVARCHAR(20), @logo_path NVARCHAR(500), @logo_file_name NVARCHAR(200), @address NVARCHAR(500), @is_active BIT, @created_by INT AS
+BEGIN
+    INSERT INTO Company (company_name, mobile_no, email_id, gst_number, logo_path, logo_file_name, address, is_active, created_by) SELECT @company_name, @mobile_no, @email_id, @gst_number, @logo_path, @logo_file_name, @address, @is_active, @created_by WHERE @company_id = 0;
+    UPDATE Company SET company_name = @company_name, mobile_no = @mobile_no, email_id = @email_id, gst_number = @gst_number, logo_path = @logo_path, logo_file_name = @logo_file_name, address = @address, is_active = @is_active WHERE company_id = @company_id;
+END
+GO
+CREATE PROCEDURE getSection @section_id INT AS
+BEGIN
+    SELECT section_id, section_name, remarks, created_by, is_active FROM Section WHERE @section_id = 0 OR section_id = @section_id ORDER BY section_name;
+END
+GO
+CREATE PROCEDURE getDealerNameBySectionId @section_id INT AS
+BEGIN
+    SELECT dealer_id, dealer_name FROM Dealer WHERE section_id = @section_id AND is_active = 1 ORDER BY dealer_name;
+END
+GO
+CREATE PROCEDURE insertUpdateSection @section_id INT, @section_name NVARCHAR(100), @remarks NVARCHAR(500), @created_by INT, @is_active BIT AS
+BEGIN
+    INSERT INTO Section (section_name, remarks, created_by, is_active) SELECT @section_name, @remarks, @created_by, @is_active WHERE @section_id = 0;
+    UPDATE Section SET section_name = @section_name, remarks = @remarks, is_active = @is_active WHERE section_id = @section_id;
+END
+GO
+CREATE PROCEDURE getDealer @dealer_id INT AS
+BEGIN
+    SELECT d.dealer_id, d.dealer_name, d.section_id, s.section_name, d.remarks, d.created_by, d.is_active FROM Dealer d JOIN Section s ON s.section_id = d.section_id WHERE @dealer_id = 0 OR d.dealer_id = @dealer_id ORDER BY d.dealer_name;
+END
+GO
+CREATE PROCEDURE insertUpdateDealer @dealer_id INT, @dealer_name NVARCHAR(100), @section_id INT, @remarks NVARCHAR(500), @created_by INT, @is_active BIT AS
+BEGIN
+    INSERT INTO Dealer (dealer_name, section_id, remarks, created_by, is_active) SELECT @dealer_name, @section_id, @remarks, @created_by, @is_active WHERE @dealer_id = 0;
+    UPDATE Dealer SET dealer_name = @dealer_name, section_id = @section_id, remarks = @remarks, is_active = @is_active WHERE dealer_id = @dealer_id;
+END
+GO
+CREATE PROCEDURE getDepartment @DepartmentID INT AS
+BEGIN
+    SELECT DepartmentID, DepartmentName, LocationID, CompanyID, DepartmentActive FROM Department WHERE @DepartmentID = 0 OR DepartmentID = @DepartmentID ORDER BY DepartmentName;
+END
+GO
+CREATE PROCEDURE insertUpdateDepartment @DepartmentID INT, @DepartmentName NVARCHAR(100), @LocationID INT, @CompanyID INT, @DepartmentActive BIT AS
+BEGIN
+    INSERT INTO Department (DepartmentName, LocationID, CompanyID, DepartmentActive) SELECT @DepartmentName, @LocationID, @CompanyID, @DepartmentActive WHERE @DepartmentID = 0;
+    UPDATE Department SET DepartmentName = @DepartmentName, LocationID = @LocationID, CompanyID = @CompanyID, DepartmentActive = @DepartmentActive WHERE DepartmentID = @DepartmentID;
+END
+GO
+CREATE PROCEDURE getDepartmentDealer @Id INT AS
+BEGIN
+    SELECT dd.Id, dd.DeptDealerName, dd.DeptDealerContactNo, dd.DepartmentId, d.DepartmentName, dd.CreatedBy, dd.IsActive FROM DepartmentDealer dd JOIN Department d ON d.DepartmentID = dd.DepartmentId WHERE @Id = 0 OR dd.Id = @Id ORDER BY dd.DeptDealerName;
+END
+GO
+CREATE PROCEDURE getDepartmentDealerByDeptId @departmentID INT AS
+BEGIN
+    SELECT Id, DeptDealerName FROM DepartmentDealer WHERE DepartmentId = @departmentID AND IsActive = 1 ORDER BY DeptDealerName;
+END
+GO
+CREATE PROCEDURE getDeptDealerContactNo @deptDealerId INT AS
+BEGIN
+    SELECT DeptDealerContactNo FROM DepartmentDealer WHERE Id = @deptDealerId;
+END
+GO
+CREATE PROCEDURE insertUpdateDepartmentDealer @Id INT, @DeptDealerName NVARCHAR(100), @DeptDealerContactNo NVARCHAR(20), @DepartmentId INT, @CreatedBy INT, @IsActive BIT AS
+BEGIN
+    INSERT INTO DepartmentDealer (DeptDealerName, DeptDealerContactNo, DepartmentId, CreatedBy, IsActive) SELECT @DeptDealerName, @DeptDealerContactNo, @DepartmentId, @CreatedBy, @IsActive WHERE @Id = 0;
+    UPDATE DepartmentDealer SET DeptDealerName = @DeptDealerName, DeptDealerContactNo = @DeptDealerContactNo, DepartmentId = @DepartmentId, IsActive = @IsActive WHERE Id = @Id;
+END
+GO
+CREATE PROCEDURE getDesignation @DesignationID INT AS
+BEGIN
+    SELECT g.DesignationID, g.DepartmentID, d.DepartmentName, g.DesignationName, g.LocationID, g.CompanyID, g.DesignationActive FROM Designation g JOIN Department d ON d.DepartmentID = g.DepartmentID WHERE @DesignationID = 0 OR g.DesignationID = @DesignationID ORDER BY g.DesignationName;
+END
+GO
+CREATE PROCEDURE getDesignationByDepartmentId @DepartmentID INT AS
+BEGIN
+    SELECT DesignationID, DesignationName FROM Designation WHERE DepartmentID = @DepartmentID AND DesignationActive = 1 ORDER BY DesignationName;
+END
+GO
+CREATE PROCEDURE insertUpdateDesignation @DesignationID INT, @DepartmentID INT, @DesignationName NVARCHAR(100), @LocationID INT, @CompanyID INT, @DesignationActive BIT AS
+BEGIN
+    INSERT INTO Designation (DepartmentID, DesignationName, LocationID, CompanyID, DesignationActive) SELECT @DepartmentID, @DesignationName, @LocationID, @CompanyID, @DesignationActive WHERE @DesignationID = 0;
+    UPDATE Designation SET DepartmentID = @DepartmentID, DesignationName = @DesignationName, LocationID = @LocationID, CompanyID = @CompanyID, DesignationActive = @DesignationActive WHERE DesignationID = @DesignationID;
+END
+GO
+CREATE PROCEDURE getParticulars @ParticularsId INT AS
+BEGIN
+    SELECT ParticularsId, Particulars, IsActive FROM Particulars WHERE @ParticularsId = 0 OR ParticularsId = @ParticularsId ORDER BY Particulars;
+END
+GO
+CREATE PROCEDURE getParticularsNew @ParticularsId INT AS
+BEGIN
+    SELECT ParticularsId, Particulars FROM Particulars WHERE IsActive = 1 AND (@ParticularsId = 0 OR ParticularsId = @ParticularsId) ORDER BY Particulars;
+END
+GO
+CREATE PROCEDURE insertUpdateParticulars @ParticularsId INT, @Particulars NVARCHAR(200), @IsActive BIT AS
+BEGIN
+    INSERT INTO Particulars (Particulars, IsActive) SELECT @Particulars, @IsActive WHERE @ParticularsId = 0;
+    UPDATE Particulars SET Particulars = @Particulars, IsActive = @IsActive WHERE ParticularsId = @ParticularsId;
+END
+GO
+CREATE PROCEDURE getParty @PartyId INT AS
+BEGIN
+    SELECT PartyId, Party, MobileNo, EmailId, BankName, BankIFSCCode, BankAccountNo, City, State, Address, IsActive FROM Party WHERE @PartyId = 0 OR PartyId = @PartyId ORDER BY Party;
+END
+GO
+CREATE PROCEDURE getPartyList @PartyId INT AS
+BEGIN
+    SELECT PartyId, Party FROM Party WHERE IsActive = 1 AND (@PartyId = 0 OR PartyId = @PartyId) ORDER BY Party;
+END
+GO
+CREATE PROCEDURE insertUpdateParty @PartyId INT, @Party NVARCHAR(200), @MobileNo NVARCHAR(20), @EmailId NVARCHAR(100), @BankName NVARCHAR(100), @BankIFSCCode NVARCHAR(20), @BankAccountNo NVARCHAR(30), @City INT, @State INT, @Address NVARCHAR(500), @IsActive BIT AS
+BEGIN
+    INSERT INTO Party (Party, MobileNo, EmailId, BankName, BankIFSCCode, BankAccountNo, City, State, Address, IsActive) SELECT @Party, @MobileNo, @EmailId, @BankName, @BankIFSCCode, @BankAccountNo, @City, @State, @Address, @IsActive WHERE @PartyId = 0;
+    UPDATE Party SET Party = @Party, MobileNo = @MobileNo, EmailId = @EmailId, BankName = @BankName, BankIFSCCode = @BankIFSCCode, BankAccountNo = @BankAccountNo, City = @City, State = @State, Address = @Address, IsActive = @IsActive WHERE PartyId = @PartyId;
+END
+GO
+CREATE PROCEDURE getZone @ZoneId INT AS
+BEGIN
+    SELECT ZoneId, ZoneName, IsActive FROM Zone WHERE @ZoneId = 0 OR ZoneId = @ZoneId ORDER BY ZoneName;
+END
+GO
+CREATE PROCEDURE getUnit @UnitId INT AS
+BEGIN
+    SELECT u.UnitId, u.UnitName, u.ZoneId, z.ZoneName, u.IsActive FROM Unit u JOIN Zone z ON z.ZoneId = u.ZoneId WHERE @UnitId = 0 OR u.UnitId = @UnitId ORDER BY u.UnitName;
+END
+GO
+CREATE PROCEDURE insertUpdateUnit @UnitId INT, @UnitName NVARCHAR(100), @ZoneId INT, @IsActive BIT AS
+BEGIN
+    INSERT INTO Unit (UnitName, ZoneId, IsActive) SELECT @UnitName, @ZoneId, @IsActive WHERE @UnitId = 0;
+    UPDATE Unit SET UnitName = @UnitName, ZoneId = @ZoneId, IsActive = @IsActive WHERE UnitId = @UnitId;
+END
+GO
+CREATE PROCEDURE getUnitByZoneId @ZoneId INT AS
+BEGIN
+    SELECT UnitId, UnitName FROM Unit WHERE ZoneId = @ZoneId AND IsActive = 1 ORDER BY UnitName;
+END
+GO
+CREATE PROCEDURE getUnitLocation @UnitLocationId INT AS
+BEGIN
+    SELECT l.UnitLocationId, l.UnitLocationName, l.ZoneId, z.ZoneName, l.UnitId, u.UnitName, l.IsActive FROM UnitLocation l JOIN Zone z ON z.ZoneId = l.ZoneId JOIN Unit u ON u.UnitId = l.UnitId WHERE @UnitLocationId = 0 OR l.UnitLocationId = @UnitLocationId ORDER BY l.UnitLocationName;
+END
+GO
+CREATE PROCEDURE getLocationByUnitId @UnitId INT AS
+BEGIN
+    SELECT UnitLocationId, UnitLocationName FROM UnitLocation WHERE UnitId = @UnitId AND IsActive = 1 ORDER BY UnitLocationName;
+END
+GO
+CREATE PROCEDURE insertUpdateUnitLocation @UnitLocationId INT, @UnitLocationName NVARCHAR(100), @ZoneId INT, @UnitId INT, @IsActive BIT AS
+BEGIN
+    INSERT INTO UnitLocation (UnitLocationName, ZoneId, UnitId, IsActive) SELECT @UnitLocationName, @ZoneId, @UnitId, @IsActive WHERE @UnitLocationId = 0;
+    UPDATE UnitLocation SET UnitLocationName = @UnitLocationName, ZoneId = @ZoneId, UnitId = @UnitId, IsActive = @IsActive WHERE UnitLocationId = @UnitLocationId;
+END
+GO
+CREATE PROCEDURE getAssetsFacilityType @AssetsFacilityTypeId INT AS
+BEGIN
+    SELECT AssetsFacilityTypeId, AssetsFacilityType, IsActive FROM AssetsFacilityType WHERE @AssetsFacilityTypeId = 0 OR AssetsFacilityTypeId = @AssetsFacilityTypeId ORDER BY AssetsFacilityType;
+END
+GO
+CREATE PROCEDURE getAssetsFacilityTypeForSub @AssetsFacilityTypeId INT AS
+BEGIN
+    SELECT AssetsFacilityTypeId, AssetsFacilityType FROM AssetsFacilityType WHERE IsActive = 1 AND (@AssetsFacilityTypeId = 0 OR AssetsFacilityTypeId = @AssetsFacilityTypeId) ORDER BY AssetsFacilityType;
+END
+GO
+CREATE PROCEDURE insertUpdateAssetsFacilityType @AssetsFacilityTypeId INT, @AssetsFacilityType NVARCHAR(100), @IsActive BIT AS
+BEGIN
+    INSERT INTO AssetsFacilityType (AssetsFacilityType, IsActive) SELECT @AssetsFacilityType, @IsActive WHERE @AssetsFacilityTypeId = 0;
+    UPDATE AssetsFacilityType SET AssetsFacilityType = @AssetsFacilityType, IsActive = @IsActive WHERE AssetsFacilityTypeId = @AssetsFacilityTypeId;
+END
+GO
+CREATE PROCEDURE getSubAssetsFacilityType @SubAssetsFacilityTypeId INT AS
+BEGIN
+    SELECT s.SubAssetsFacilityTypeId, s.SubAssetsFacilityType, s.AssetsFacilityTypeId, a.AssetsFacilityType, s.IsActive FROM SubAssetsFacilityType s JOIN AssetsFacilityType a ON a.AssetsFacilityTypeId = s.AssetsFacilityTypeId WHERE @SubAssetsFacilityTypeId = 0 OR s.SubAssetsFacilityTypeId = @SubAssetsFacilityTypeId ORDER BY s.SubAssetsFacilityType;
+END
+GO
+CREATE PROCEDURE getSubAssetsbyAssetsFId @assetsFacilityTypeId INT AS
+BEGIN
+    SELECT SubAssetsFacilityTypeId, SubAssetsFacilityType FROM SubAssetsFacilityType WHERE AssetsFacilityTypeId = @assetsFacilityTypeId AND IsActive = 1 ORDER BY SubAssetsFacilityType;
+END
+GO
+CREATE PROCEDURE insertUpdateSubAssetsFacilityType @SubAssetsFacilityTypeId INT, @SubAssetsFacilityType NVARCHAR(100), @AssetsFacilityTypeId INT, @IsActive BIT AS
+BEGIN
+    INSERT INTO SubAssetsFacilityType (SubAssetsFacilityType, AssetsFacilityTypeId, IsActive) SELECT @SubAssetsFacilityType, @AssetsFacilityTypeId, @IsActive WHERE @SubAssetsFacilityTypeId = 0;
+    UPDATE SubAssetsFacilityType SET SubAssetsFacilityType = @SubAssetsFacilityType, AssetsFacilityTypeId = @AssetsFacilityTypeId, IsActive = @IsActive WHERE SubAssetsFacilityTypeId = @SubAssetsFacilityTypeId;
+END
+GO
