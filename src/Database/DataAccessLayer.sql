@@ -92,3 +92,141 @@ BEGIN
     UPDATE City SET CityName = @CityName, StateID = @StateID, CountryID = @CountryID, CityActive = @CityActive WHERE CityID = @CityID;
 END
 GO
+
+-- Employees, user groups, roles, users, menus and sign-in (DAL_Employee, DAL_AssetsFacility, DAL_Role, DAL_User, DAL_Login)
+CREATE PROCEDURE getEmployee @EmployeeID INT AS
+BEGIN
+    SELECT e.EmployeeID, e.Title, e.EmployeeName, e.FatherName, e.SpouseName, e.DOB, e.Gender, e.PhoneNo, e.MobileNo, e.EmailID, e.PanNo, e.DepartmentID, d.DepartmentName, e.DesignationID, g.DesignationName, e.MaritalStatusID, m.MaritalStatus, e.BloodGroup, e.CardNumber, e.ImageURL, e.ImageFileName, e.LocationID, e.CompanyID, e.EmployeeActive, e.UserGroupId, u.UserGroupName, e.ExpiryDate, e.UserName, e.Password FROM Employee e LEFT JOIN Department d ON d.DepartmentID = e.DepartmentID LEFT JOIN Designation g ON g.DesignationID = e.DesignationID LEFT JOIN MaritalStatus m ON m.MaritalStatusID = e.MaritalStatusID LEFT JOIN UserGroup u ON u.UserGroupID = e.UserGroupId WHERE @EmployeeID = 0 OR e.EmployeeID = @EmployeeID ORDER BY e.EmployeeName;
+END
+GO
+CREATE PROCEDURE getMaritalStatus @MaritalStatusID INT AS
+BEGIN
+    SELECT MaritalStatusID, MaritalStatus FROM MaritalStatus WHERE @MaritalStatusID = 0 OR MaritalStatusID = @MaritalStatusID ORDER BY MaritalStatusID;
+END
+GO
+CREATE PROCEDURE getBloodGroup @BloodGroupID INT AS
+BEGIN
+    SELECT BloodGroupID, BloodGroup FROM BloodGroup WHERE @BloodGroupID = 0 OR BloodGroupID = @BloodGroupID ORDER BY BloodGroupID;
+END
+GO
+CREATE PROCEDURE insertUpdateEmployee @EmployeeID INT, @Title NVARCHAR(10), @EmployeeName NVARCHAR(100), @FatherName NVARCHAR(100), @SpouseName NVARCHAR(100), @DOB DATETIME, @Gender NVARCHAR(10), @PhoneNo NVARCHAR(20), @MobileNo NVARCHAR(20), @EmailID NVARCHAR(100), @PanNo NVARCHAR(20), @DepartmentID INT, @DesignationID INT, @MaritalStatusID INT, @BloodGroup NVARCHAR(10), @CardNumber NVARCHAR(50), @ImageURL NVARCHAR(500), @ImageFileName NVARCHAR(200), @LocationID INT, @CompanyID INT, @EmployeeActive BIT, @UserGroupId INT, @ExpiryDate DATETIME, @UserName NVARCHAR(100), @Password NVARCHAR(100) AS
+BEGIN
+    INSERT INTO Employee (Title, EmployeeName, FatherName, SpouseName, DOB, Gender, PhoneNo, MobileNo, EmailID, PanNo, DepartmentID, DesignationID, MaritalStatusID, BloodGroup, CardNumber, ImageURL, ImageFileName, LocationID, CompanyID, EmployeeActive, UserGroupId, ExpiryDate, UserName, Password) SELECT @Title, @EmployeeName, @FatherName, @SpouseName, @DOB, @Gender, @PhoneNo, @MobileNo, @EmailID, @PanNo, @DepartmentID, @DesignationID, @MaritalStatusID, @BloodGroup, @CardNumber, @ImageURL, @ImageFileName, @LocationID, @CompanyID, @EmployeeActive, @UserGroupId, @ExpiryDate, @UserName, @Password WHERE @EmployeeID = 0;
+    UPDATE Employee SET Title = @Title, EmployeeName = @EmployeeName, FatherName = @FatherName, SpouseName = @SpouseName, DOB = @DOB, Gender = @Gender, PhoneNo = @PhoneNo, MobileNo = @MobileNo, EmailID = @EmailID, PanNo = @PanNo, DepartmentID = @DepartmentID, DesignationID = @DesignationID, MaritalStatusID = @MaritalStatusID, BloodGroup = @BloodGroup, CardNumber = @CardNumber, ImageURL = @ImageURL, ImageFileName = @ImageFileName, LocationID = @LocationID, CompanyID = @CompanyID, EmployeeActive = @EmployeeActive, UserGroupId = @UserGroupId, ExpiryDate = @ExpiryDate, UserName = @UserName, Password = @Password WHERE EmployeeID = @EmployeeID;
+END
+GO
+CREATE PROCEDURE getEmployeeAddress @employeeID INT AS
+BEGIN
+    SELECT a.AddressDetailID, a.EmployeeID, a.AddressType, a.Address, a.CountryID, c.CountryName, a.StateID, s.StateName, a.CityID, ci.CityName, a.PinCode, a.PhoneNo, a.Ext, a.FaxNo, a.MobileNo, a.EmailID FROM EmployeeAddress a LEFT JOIN Country c ON c.CountryID = a.CountryID LEFT JOIN State s ON s.StateID = a.StateID LEFT JOIN City ci ON ci.CityID = a.CityID WHERE a.EmployeeID = @employeeID ORDER BY a.AddressDetailID;
+END
+GO
+CREATE PROCEDURE getEmployeeAddressById @AddressDetailID INT AS
+BEGIN
+    SELECT a.AddressDetailID, a.EmployeeID, a.AddressType, a.Address, a.CountryID, c.CountryName, a.StateID, s.StateName, a.CityID, ci.CityName, a.PinCode, a.PhoneNo, a.Ext, a.FaxNo, a.MobileNo, a.EmailID FROM EmployeeAddress a LEFT JOIN Country c ON c.CountryID = a.CountryID LEFT JOIN State s ON s.StateID = a.StateID LEFT JOIN City ci ON ci.CityID = a.CityID WHERE @AddressDetailID = 0 OR a.AddressDetailID = @AddressDetailID ORDER BY a.AddressDetailID;
+END
+GO
+CREATE PROCEDURE insertUpdateEmployeeAddress @addressDetailID INT, @employeeID INT, @addressType NVARCHAR(50), @address NVARCHAR(500), @countryID INT, @stateID INT, @cityID INT, @pinCode NVARCHAR(10), @phoneNo NVARCHAR(20), @ext NVARCHAR(10), @faxNo NVARCHAR(20), @mobileNo NVARCHAR(20), @emailID NVARCHAR(100) AS
+BEGIN
+    INSERT INTO EmployeeAddress (EmployeeID, AddressType, Address, CountryID, StateID, CityID, PinCode, PhoneNo, Ext, FaxNo, MobileNo, EmailID) SELECT @employeeID, @addressType, @address, @countryID, @stateID, @cityID, @pinCode, @phoneNo, @ext, @faxNo, @mobileNo, @emailID WHERE @addressDetailID = 0;
+    UPDATE EmployeeAddress SET EmployeeID = @employeeID, AddressType = @addressType, Address = @address, CountryID = @countryID, StateID = @stateID, CityID = @cityID, PinCode = @pinCode, PhoneNo = @phoneNo, Ext = @ext, FaxNo = @faxNo, MobileNo = @mobileNo, EmailID = @emailID WHERE AddressDetailID = @addressDetailID;
+END
+GO
+CREATE PROCEDURE insertUpdateUserGroup @userGroupID INT, @userGroupName NVARCHAR(100), @userGroupActive BIT AS
+BEGIN
+    INSERT INTO UserGroup (UserGroupName, UserGroupActive) SELECT @userGroupName, @userGroupActive WHERE @userGroupID = 0;
+    UPDATE UserGroup SET UserGroupName = @userGroupName, UserGroupActive = @userGroupActive WHERE UserGroupID = @userGroupID;
+END
+GO
+CREATE PROCEDURE getUserGroup @UserGroupID INT AS
+BEGIN
+    SELECT UserGroupID, UserGroupName, UserGroupActive FROM UserGroup WHERE @UserGroupID = 0 OR UserGroupID = @UserGroupID ORDER BY UserGroupName;
+END
+GO
+CREATE PROCEDURE InsertUpdateRoleMaster @role_id INT, @role_name NVARCHAR(100), @is_active BIT AS
+BEGIN
+    INSERT INTO RoleMaster (role_name, is_active) SELECT @role_name, @is_active WHERE @role_id = 0;
+    UPDATE RoleMaster SET role_name = @role_name, is_active = @is_active WHERE role_id = @role_id;
+END
+GO
+CREATE PROCEDURE getRole @role_id INT AS
+BEGIN
+    SELECT role_id, role_name, is_active FROM RoleMaster WHERE @role_id = 0 OR role_id = @role_id ORDER BY role_name;
+END
+GO
+CREATE PROCEDURE InsertUpdateUser @Id INT, @full_name NVARCHAR(100), @company_id INT, @login_id NVARCHAR(100), @password NVARCHAR(100), @mobile_no NVARCHAR(20), @email_id NVARCHAR(100), @is_active BIT, @created_by INT AS
+BEGIN
+    INSERT INTO Users (full_name, company_id, login_id, password, mobile_no, email_id, is_active, created_by) SELECT @full_name, @company_id, @login_id, @password, @mobile_no, @email_id, @is_active, @created_by WHERE @Id = 0;
+    UPDATE Users SET full_name = @full_name, company_id = @company_id, login_id = @login_id, password = @password, mobile_no = @mobile_no, email_id = @email_id, is_active = @is_active, created_by = @created_by WHERE Id = @Id;
+END
+GO
+CREATE PROCEDURE getUser @Id INT AS
+BEGIN
+    SELECT Id, full_name, company_id, login_id, password, mobile_no, email_id, is_active, created_by FROM Users WHERE @Id = 0 OR Id = @Id ORDER BY full_name;
+END
+GO
+CREATE PROCEDURE getService @service_id INT AS
+BEGIN
+    SELECT service_id, service_name, is_active FROM Service WHERE @service_id = 0 OR service_id = @service_id ORDER BY service_name;
+END
+GO
+CREATE PROCEDURE getServiceProviderByServiceId @service_id INT AS
+BEGIN
+    SELECT service_provider_id, provider_name FROM ServiceProvider WHERE service_id = @service_id AND is_active = 1 ORDER BY provider_name;
+END
+GO
+CREATE PROCEDURE getServiceProviderDetailsById @service_provider_id INT AS
+BEGIN
+    SELECT p.service_provider_id, p.service_id, s.service_name, p.provider_name, p.mobile_no, p.email_id, p.is_active FROM ServiceProvider p JOIN Service s ON s.service_id = p.service_id WHERE @service_provider_id = 0 OR p.service_provider_id = @service_provider_id ORDER BY p.provider_name;
+END
+GO
+CREATE PROCEDURE getModule @ModuleID INT AS
+BEGIN
+    SELECT ModuleID, ModuleName FROM Module WHERE @ModuleID = 0 OR ModuleID = @ModuleID ORDER BY ModuleID;
+END
+GO
+CREATE PROCEDURE getSubMenuItemByMainMenu @ModuleID INT AS
+BEGIN
+    SELECT FormId, ModuleID, FormName, ControllerName, ActionName FROM Form WHERE ModuleID = @ModuleID ORDER BY FormId;
+END
+GO
+CREATE PROCEDURE getMainMenuByRole @UserGroupId INT AS
+BEGIN
+    SELECT m.ModuleID, m.ModuleName FROM Module m WHERE EXISTS (SELECT p.Id FROM FormPermission p JOIN Form f ON f.FormId = p.FormId WHERE f.ModuleID = m.ModuleID AND p.UserGroupID = @UserGroupId AND p.URead = 1) ORDER BY m.ModuleID;
+END
+GO
+CREATE PROCEDURE getMenu @role_id INT AS
+BEGIN
+    SELECT m.ModuleID, m.ModuleName, f.FormId, f.FormName, f.ControllerName, f.ActionName FROM FormPermission p JOIN Form f ON f.FormId = p.FormId JOIN Module m ON m.ModuleID = f.ModuleID WHERE p.UserGroupID = @role_id AND p.URead = 1 ORDER BY m.ModuleID, f.FormId;
+END
+GO
+CREATE PROCEDURE GetFormDetails @roleId INT, @moduleId INT AS
+BEGIN
+    SELECT f.FormId, f.ModuleID, f.FormName, CAST(COALESCE(p.URead, 0) AS BIT) AS URead, CAST(COALESCE(p.UWrite, 0) AS BIT) AS UWrite, CAST(COALESCE(p.UModify, 0) AS BIT) AS UModify, CAST(COALESCE(p.UDelete, 0) AS BIT) AS UDelete, CAST(COALESCE(p.UPrint, 0) AS BIT) AS UPrint, CAST(COALESCE(p.UApproval, 0) AS BIT) AS UApproval FROM Form f LEFT JOIN FormPermission p ON p.FormId = f.FormId AND p.UserGroupID = @roleId WHERE f.ModuleID = @moduleId ORDER BY f.FormId;
+END
+GO
+CREATE PROCEDURE GetFormInfo @roleId INT, @moduleId INT, @formId INT AS
+BEGIN
+    SELECT f.FormId, f.ModuleID, f.FormName, CAST(COALESCE(p.URead, 0) AS BIT) AS URead, CAST(COALESCE(p.UWrite, 0) AS BIT) AS UWrite, CAST(COALESCE(p.UModify, 0) AS BIT) AS UModify, CAST(COALESCE(p.UDelete, 0) AS BIT) AS UDelete, CAST(COALESCE(p.UPrint, 0) AS BIT) AS UPrint, CAST(COALESCE(p.UApproval, 0) AS BIT) AS UApproval FROM Form f LEFT JOIN FormPermission p ON p.FormId = f.FormId AND p.UserGroupID = @roleId WHERE f.ModuleID = @moduleId AND f.FormId = @formId;
+END
+GO
+CREATE PROCEDURE InsertFormDetails @FormId INT, @ModuleID INT, @UserGroupID INT, @URead BIT, @UWrite BIT, @UModify BIT, @UDelete BIT, @UPrint BIT, @UApproval BIT AS
+BEGIN
+    UPDATE FormPermission SET ModuleID = @ModuleID, URead = @URead, UWrite = @UWrite, UModify = @UModify, UDelete = @UDelete, UPrint = @UPrint, UApproval = @UApproval WHERE FormId = @FormId AND UserGroupID = @UserGroupID;
+    INSERT INTO FormPermission (FormId, ModuleID, UserGroupID, URead, UWrite, UModify, UDelete, UPrint, UApproval) SELECT @FormId, @ModuleID, @UserGroupID, @URead, @UWrite, @UModify, @UDelete, @UPrint, @UApproval WHERE NOT EXISTS (SELECT Id FROM FormPermission WHERE FormId = @FormId AND UserGroupID = @UserGroupID);
+END
+GO
+CREATE PROCEDURE loginSuperAdmin @UserName NVARCHAR(100), @Password NVARCHAR(100) AS
+BEGIN
+    SELECT Id, full_name, company_id, login_id, mobile_no, email_id FROM Users WHERE login_id = @UserName AND password = @Password AND is_active = 1;
+END
+GO
+CREATE PROCEDURE Login @UserName NVARCHAR(100), @Password NVARCHAR(100) AS
+BEGIN
+    SELECT e.EmployeeID, e.EmployeeName, e.UserName, e.UserGroupId, u.UserGroupName, e.DepartmentID, e.DesignationID, e.LocationID, e.CompanyID, e.ExpiryDate FROM Employee e LEFT JOIN UserGroup u ON u.UserGroupID = e.UserGroupId WHERE e.UserName = @UserName AND e.Password = @Password AND e.EmployeeActive = 1 AND GETDATE() < DATEADD(DAY, 1, e.ExpiryDate);
+END
+GO
+CREATE PROCEDURE IsUserValidForPage @controllerName NVARCHAR(100), @actionMethod NVARCHAR(100), @role_id INT AS
+BEGIN
+    SELECT CASE WHEN EXISTS (SELECT p.Id FROM FormPermission p JOIN Form f ON f.FormId = p.FormId WHERE f.ControllerName = @controllerName AND f.ActionName = @actionMethod AND p.UserGroupID = @role_id AND p.URead = 1) THEN 'True' ELSE 'False' END AS IsValid;
+END
+GO
