@@ -92,3 +92,64 @@ BEGIN
     UPDATE City SET CityName = @CityName, StateID = @StateID, CountryID = @CountryID, CityActive = @CityActive WHERE CityID = @CityID;
 END
 GO
+
+-- Bill registration, its reports, and bill agreements (DAL_Registration, DAL_Report, DAL_BillMaster)
+CREATE PROCEDURE insertComplaintRegistration @Id INT, @billReceivedDate DATETIME, @fileName NVARCHAR(200), @billTypeId INT, @bill_unit_id INT, @DepartmentName NVARCHAR(100), @DepartmentDealerId INT, @section_id INT, @dealerId INT, @remark NVARCHAR(500), @CreatedBy INT, @AcknowledgementNo BIGINT OUTPUT AS
+BEGIN
+    INSERT INTO ComplaintRegistration (BillReceivedDate, FileName, BillTypeId, bill_unit_id, DepartmentName, DepartmentDealerId, section_id, dealerId, Remark, CreatedBy) SELECT @billReceivedDate, @fileName, @billTypeId, @bill_unit_id, @DepartmentName, @DepartmentDealerId, @section_id, @dealerId, @remark, @CreatedBy WHERE @Id = 0;
+    UPDATE ComplaintRegistration SET AcknowledgementNo = Id WHERE AcknowledgementNo IS NULL;
+    UPDATE ComplaintRegistration SET BillReceivedDate = @billReceivedDate, FileName = @fileName, BillTypeId = @billTypeId, bill_unit_id = @bill_unit_id, DepartmentName = @DepartmentName, DepartmentDealerId = @DepartmentDealerId, section_id = @section_id, dealerId = @dealerId, Remark = @remark WHERE Id = @Id;
+    SET @AcknowledgementNo = COALESCE(NULLIF(@Id, 0), SCOPE_IDENTITY());
+END
+GO
+CREATE PROCEDURE getRegistrationDetails @ack_no BIGINT AS
+BEGIN
+    SELECT cr.*, bt.BillType, bu.bill_unit, dd.DeptDealerName, s.section_name, d.dealer_name, a.ActionTaken FROM ComplaintRegistration cr LEFT JOIN BillType bt ON bt.BillTypeId = cr.BillTypeId LEFT JOIN BillUnit bu ON bu.bill_unit_id = cr.bill_unit_id LEFT JOIN DepartmentDealer dd ON dd.Id = cr.DepartmentDealerId LEFT JOIN Section s ON s.section_id = cr.section_id LEFT JOIN Dealer d ON d.dealer_id = cr.dealerId LEFT JOIN ActionMaster a ON a.Id = cr.ActionId WHERE cr.AcknowledgementNo = @ack_no;
+END
+GO
+CREATE PROCEDURE InsertComplaintAction @Id INT, @actionId INT, @reasonForReturnId INT, @cO6No NVARCHAR(50), @cO7No NVARCHAR(50), @remark NVARCHAR(500) AS
+BEGIN
+    UPDATE ComplaintRegistration SET ActionId = @actionId, ReasonForReturnId = @reasonForReturnId, CO6No = @cO6No, CO7No = @cO7No, ActionRemark = @remark WHERE Id = @Id;
+END
+GO
+CREATE PROCEDURE GetComplaintRegistrationForDashboard @fromdate NVARCHAR(10), @todate NVARCHAR(10), @userId INT AS
+BEGIN
+    SELECT cr.*, a.ActionTaken FROM ComplaintRegistration cr LEFT JOIN ActionMaster a ON a.Id = cr.ActionId WHERE cr.BillReceivedDate >= @fromdate AND cr.BillReceivedDate < DATEADD(DAY, 1, @todate) AND (@userId = 0 OR cr.CreatedBy = @userId) ORDER BY cr.AcknowledgementNo;
+END
+GO
+CREATE PROCEDURE getAckNumberBySearch @prefix NVARCHAR(20) AS
+BEGIN
+    SELECT AcknowledgementNo FROM ComplaintRegistration WHERE CAST(AcknowledgementNo AS NVARCHAR(20)) LIKE CONCAT(@prefix, '%') ORDER BY AcknowledgementNo;
+END
+GO
+CREATE PROCEDURE GetComplaintRegistrationForDetailedReport @fromdate NVARCHAR(10), @todate NVARCHAR(10), @actionId INT, @dealerId INT, @userId INT AS
+BEGIN
+    SELECT cr.*, a.ActionTaken, r.reason, d.dealer_name FROM ComplaintRegistration cr LEFT JOIN ActionMaster a ON a.Id = cr.ActionId LEFT JOIN Reason r ON r.Id = cr.ReasonForReturnId LEFT JOIN Dealer d ON d.dealer_id = cr.dealerId WHERE cr.BillReceivedDate >= @fromdate AND cr.BillReceivedDate < DATEADD(DAY, 1, @todate) AND (@actionId = 0 OR cr.ActionId = @actionId) AND (@dealerId = 0 OR cr.dealerId = @dealerId) AND (@userId = 0 OR cr.CreatedBy = @userId) ORDER BY cr.AcknowledgementNo;
+END
+GO
+CREATE PROCEDURE GetTenDaysReport @userId INT AS
+BEGIN
+    SELECT cr.*, DATEDIFF(DAY, cr.BillReceivedDate, GETDATE()) AS DaysPending FROM ComplaintRegistration cr WHERE COALESCE(cr.ActionId, 0) = 0 AND DATEDIFF(DAY, cr.BillReceivedDate, GETDATE()) > 10 AND (@userId = 0 OR cr.CreatedBy = @userId) ORDER BY cr.AcknowledgementNo;
+END
+GO
+CREATE PROCEDURE insertUpdateBillMaster @BillId INT, @FileNo NVARCHAR(50), @AssetFacilityType INT, @SubAssetFacilityType INT, @Zone INT, @Unit INT, @Location INT, @Particulars INT, @Party INT, @AreaOccupied NVARCHAR(50), @DateOfAgreement DATETIME, @AgreementValidforYears NVARCHAR(10), @AgreementValidforMonths NVARCHAR(10), @BillableAmount DECIMAL(18,2), @OutstandingAmount DECIMAL(18,2), @PaymentMode NVARCHAR(50), @ValueofLastPaymentReceived DECIMAL(18,2), @Periodic NVARCHAR(50), @PeriodicLimit NVARCHAR(50), @VoucherNoforLastPaymentReceived NVARCHAR(50), @DateOfNextBillingCycle DATETIME, @PeriodforwhichLastPaymentReceived DATETIME, @Remarks NVARCHAR(500), @FileUrl NVARCHAR(500), @FileName NVARCHAR(200), @CreatedBy INT AS
+BEGIN
+    INSERT INTO BillMaster (FileNo, AssetFacilityType, SubAssetFacilityType, Zone, Unit, Location, Particulars, Party, AreaOccupied, DateOfAgreement, AgreementValidforYears, AgreementValidforMonths, BillableAmount, OutstandingAmount, PaymentMode, ValueofLastPaymentReceived, Periodic, PeriodicLimit, VoucherNoforLastPaymentReceived, DateOfNextBillingCycle, PeriodforwhichLastPaymentReceived, Remarks, FileUrl, FileName, CreatedBy) SELECT @FileNo, @AssetFacilityType, @SubAssetFacilityType, @Zone, @Unit, @Location, @Particulars, @Party, @AreaOccupied, @DateOfAgreement, @AgreementValidforYears, @AgreementValidforMonths, @BillableAmount, @OutstandingAmount, @PaymentMode, @ValueofLastPaymentReceived, @Periodic, @PeriodicLimit, @VoucherNoforLastPaymentReceived, @DateOfNextBillingCycle, @PeriodforwhichLastPaymentReceived, @Remarks, @FileUrl, @FileName, @CreatedBy WHERE @BillId = 0;
+    UPDATE BillMaster SET FileNo = @FileNo, AssetFacilityType = @AssetFacilityType, SubAssetFacilityType = @SubAssetFacilityType, Zone = @Zone, Unit = @Unit, Location = @Location, Particulars = @Particulars, Party = @Party, AreaOccupied = @AreaOccupied, DateOfAgreement = @DateOfAgreement, AgreementValidforYears = @AgreementValidforYears, AgreementValidforMonths = @AgreementValidforMonths, BillableAmount = @BillableAmount, OutstandingAmount = @OutstandingAmount, PaymentMode = @PaymentMode, ValueofLastPaymentReceived = @ValueofLastPaymentReceived, Periodic = @Periodic, PeriodicLimit = @PeriodicLimit, VoucherNoforLastPaymentReceived = @VoucherNoforLastPaymentReceived, DateOfNextBillingCycle = @DateOfNextBillingCycle, PeriodforwhichLastPaymentReceived = @PeriodforwhichLastPaymentReceived, Remarks = @Remarks, FileUrl = @FileUrl, FileName = @FileName WHERE BillId = @BillId;
+END
+GO
+CREATE PROCEDURE GetBillMasterDetailsBasedOnId @BillId INT AS
+BEGIN
+    SELECT b.*, af.AssetsFacilityType AS AssetsFacilityTypeName, sa.SubAssetsFacilityType AS SubAssetsFacilityTypeName, z.ZoneName, u.UnitName, l.UnitLocationName, p.Particulars AS ParticularsName, pa.Party AS PartyName FROM BillMaster b LEFT JOIN AssetsFacilityType af ON af.AssetsFacilityTypeId = b.AssetFacilityType LEFT JOIN SubAssetsFacilityType sa ON sa.SubAssetsFacilityTypeId = b.SubAssetFacilityType LEFT JOIN Zone z ON z.ZoneId = b.Zone LEFT JOIN Unit u ON u.UnitId = b.Unit LEFT JOIN UnitLocation l ON l.UnitLocationId = b.Location LEFT JOIN Particulars p ON p.ParticularsId = b.Particulars LEFT JOIN Party pa ON pa.PartyId = b.Party WHERE @BillId = 0 OR b.BillId = @BillId;
+END
+GO
+CREATE PROCEDURE updateFileUploadDetails @BillId INT, @FileUrl NVARCHAR(500), @FileName NVARCHAR(200) AS
+BEGIN
+    UPDATE BillMaster SET FileUrl = @FileUrl, FileName = @FileName WHERE BillId = @BillId;
+END
+GO
+CREATE PROCEDURE GetBillAgreementDetails @fromdate NVARCHAR(10), @todate NVARCHAR(10), @zoneId INT, @unitId INT, @locationId INT, @assetsFacilityId INT, @partyId INT, @fileId INT, @userId INT AS
+BEGIN
+    SELECT b.*, af.AssetsFacilityType AS AssetsFacilityTypeName, z.ZoneName, u.UnitName, l.UnitLocationName, pa.Party AS PartyName FROM BillMaster b LEFT JOIN AssetsFacilityType af ON af.AssetsFacilityTypeId = b.AssetFacilityType LEFT JOIN Zone z ON z.ZoneId = b.Zone LEFT JOIN Unit u ON u.UnitId = b.Unit LEFT JOIN UnitLocation l ON l.UnitLocationId = b.Location LEFT JOIN Party pa ON pa.PartyId = b.Party WHERE b.DateOfAgreement >= @fromdate AND b.DateOfAgreement < DATEADD(DAY, 1, @todate) AND (@zoneId = 0 OR b.Zone = @zoneId) AND (@unitId = 0 OR b.Unit = @unitId) AND (@locationId = 0 OR b.Location = @locationId) AND (@assetsFacilityId = 0 OR b.AssetFacilityType = @assetsFacilityId) AND (@partyId = 0 OR b.Party = @partyId) AND (@fileId = 0 OR b.BillId = @fileId) ORDER BY b.DateOfAgreement;
+END
+GO
