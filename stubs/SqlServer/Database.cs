@@ -219,11 +219,17 @@ namespace SqlServer
                     return result;
                 }
                 result.Count = result.Rows.Count;
-                result.Columns = Enumerable.Range(0, columns).Select(i => new Column
+                // A column that is a CAST has the type it names: CAST(... AS BIT) AS Name.
+                var casts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                foreach (Match m in Regex.Matches(sql, @"\bAS\s+(\w+(?:\s*\([\d\s,]+\))?)\s*\)\s+AS\s+(\w+)", RegexOptions.IgnoreCase))
+                    casts[m.Groups[2].Value] = m.Groups[1].Value;
+                result.Columns = Enumerable.Range(0, columns).Select(i => new Column { Name = raw.sqlite3_column_name(stmt, i).utf8_to_string() }).ToList();
+                for (int i = 0; i < columns; i++)
                 {
-                    Name = raw.sqlite3_column_name(stmt, i).utf8_to_string(),
-                    Type = TypeOf(raw.sqlite3_column_decltype(stmt, i).utf8_to_string(), result.Rows.Select(r => r[i]).Where(v => v != null).ToList())
-                }).ToList();
+                    string declared = raw.sqlite3_column_decltype(stmt, i).utf8_to_string();
+                    if (declared == null) casts.TryGetValue(result.Columns[i].Name, out declared);
+                    result.Columns[i].Type = TypeOf(declared, result.Rows.Select(r => r[i]).Where(v => v != null).ToList());
+                }
                 return result;
             }
             finally

@@ -51,6 +51,7 @@ namespace SqlServer
 
         private void Serve(TcpClient client)
         {
+            client.NoDelay = true;
             using (client)
             using (NetworkStream stream = client.GetStream())
             {

@@ -16,8 +16,8 @@ namespace DataAccessLayer.Tests
         public RegistrationTests(DatabaseFixture db) { Constr = db.Constr; }
 
         // Ids 99xx of masters that don't exist: their names come back null through the LEFT JOINs.
-        private long Register(string file, int user, string remark = "rg", int id = 0, int dealer = 9904) =>
-            reg.InsertComplaintRegistration(id, Old, file, 9901, 9902, "RG Accounts", 9903, 9905, dealer, remark, user, Constr);
+        private long Register(string file, int user, string remark = "rg", int id = 0, int dealer = 9904, int section = 9905) =>
+            reg.InsertComplaintRegistration(id, Old, file, 9901, 9902, "RG Accounts", 9903, section, dealer, remark, user, Constr);
 
         private DataRow Details(long ack) => reg.getRegistrationDetails(ack, Constr).Tables[0].Rows.Cast<DataRow>().Single();
 
@@ -26,7 +26,14 @@ namespace DataAccessLayer.Tests
         [Fact]
         public void Bills_are_registered_read_by_number_updated_and_given_an_action()
         {
-            long first = Register("rg-a.pdf", 6061);
+            new DAL_Section().InsertUpdateSection(0, "RG Bills", "", 1, true, Constr);
+            int section = StateCityTests.IdOf(new DAL_Section().GetSection(0, Constr), "section_id", "section_name", "RG Bills");
+            new DAL_Dealer().InsertUpdateDealer(0, "RG Dealer", section, "", 1, true, Constr);
+            int dealer = StateCityTests.IdOf(new DAL_Dealer().GetDealer(0, Constr), "dealer_id", "dealer_name", "RG Dealer");
+            new DAL_Action().InsertUpdateAction(0, "RG Passed", true, Constr);
+            int action = StateCityTests.IdOf(new DAL_Action().GetAction(0, Constr), "Id", "ActionTaken", "RG Passed");
+
+            long first = Register("rg-a.pdf", 6061, dealer: dealer, section: section);
             long second = Register("rg-b.pdf", 6061);
             Assert.True(second > first);
 
@@ -34,18 +41,19 @@ namespace DataAccessLayer.Tests
             Assert.Equal("rg-a.pdf", row["FileName"]);
             Assert.Equal(Old, row["BillReceivedDate"]);
             Assert.Equal("RG Accounts", row["DepartmentName"]);
-            Assert.Equal(9904, row["dealerId"]);
-            Assert.Equal(DBNull.Value, row["dealer_name"]);
+            Assert.Equal("RG Bills", row["section_name"]);
+            Assert.Equal("RG Dealer", row["dealer_name"]);
             int id = (int)row["Id"];
 
-            Assert.Equal(first, Register("rg-a2.pdf", 6061, "rg2", id));
+            Assert.Equal(first, Register("rg-a2.pdf", 6061, "rg2", id, dealer, section));
             Assert.Equal("rg-a2.pdf", Details(first)["FileName"]);
             Assert.Equal("rg2", Details(first)["Remark"]);
             Assert.Contains(first, Acks(reg.getAckNumberBySearch(first.ToString(), Constr)));
 
-            Assert.Equal(1, reg.InsertComplaintAction(id, 9906, 9907, "CO6-1", "CO7-1", "sent", Constr));
+            Assert.Equal(1, reg.InsertComplaintAction(id, action, 9907, "CO6-1", "CO7-1", "sent", Constr));
+            Assert.Equal("RG Passed", Details(first)["ActionTaken"]);
             row = reg.GetComplaintRegistrationForDashboard(Day(Old), Day(Old), 6061, Constr).Tables[0].Rows.Cast<DataRow>().Single(r => (long)r["AcknowledgementNo"] == first);
-            Assert.Equal(9906, row["ActionId"]);
+            Assert.Equal("RG Passed", row["ActionTaken"]);
             Assert.Equal(9907, row["ReasonForReturnId"]);
             Assert.Equal("CO7-1", row["CO7No"]);
             Assert.Equal("sent", row["ActionRemark"]);

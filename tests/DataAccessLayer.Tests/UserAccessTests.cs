@@ -111,10 +111,10 @@ namespace DataAccessLayer.Tests
 
             DataRow[] forms = Rows(dal.GetFormDetails(g, masters, Constr));
             Assert.Equal(2, forms.Length);
-            Assert.True(Convert.ToBoolean(forms[0]["URead"]));
-            Assert.False(Convert.ToBoolean(forms[0]["UWrite"]));
-            Assert.False(Convert.ToBoolean(forms[1]["URead"]));
-            Assert.True(Convert.ToBoolean(Rows(dal.GetFormInfo(g, masters, state, Constr)).Single()["UPrint"]));
+            Assert.True((bool)forms[0]["URead"]);
+            Assert.False((bool)forms[0]["UWrite"]);
+            Assert.False((bool)forms[1]["URead"]);
+            Assert.True((bool)Rows(dal.GetFormInfo(g, masters, state, Constr)).Single()["UPrint"]);
             Assert.Equal(new[] { "Masters" }, Rows(dal.GetModuleForMenu(g, Constr)).Select(r => r["ModuleName"]));
         }
 
