@@ -54,8 +54,6 @@ namespace DataAccessLayer
         {
             try
             {
-                DataSet Ds = new DataSet();
-
                 string storedProcedureName = "IsUserValidForPage";
 
                 var sqlParameter = new SqlParameter[]
