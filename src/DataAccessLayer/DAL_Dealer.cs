@@ -33,7 +33,7 @@ namespace DataAccessLayer
                                         new SqlParameter("@dealer_id", dealer_id),
                                         new SqlParameter("@dealer_name", dealer_name),
                                         new SqlParameter("@section_id", section_id),
-                                        new SqlParameter("@remarks", (remarks == null) ? remarks = "" : remarks),
+                                        new SqlParameter("@remarks", (remarks == null) ? "" : remarks),
                                         new SqlParameter("@created_by",created_by ),
                                         new SqlParameter("@is_active", is_active)
                                         };
